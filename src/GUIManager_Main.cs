@@ -200,12 +200,12 @@ public class GUIManager_Main : GUIManager
 		else
 		if(MainMenu_More.DrawButton(GUISDefined))
 		{
-			
+			ChartboostSDK.Chartboost.showMoreApps(ChartboostSDK.CBLocation.Default);
 		}
 		else
 		if(MainMenu_GameCenter.DrawButton(GUISDefined))
 		{
-			
+			Social.ShowLeaderboardUI();
 		}
 	}
 	
@@ -230,6 +230,9 @@ public class GUIManager_Main : GUIManager
 		if(Settings_Rate.DrawButton(GUISDefined))
 		{	
 			Application.OpenURL("https://play.google.com/store/apps/details?id=com.games.traffic.moto.racer");
+		}else if(Settings_Tutorial.DrawButton(GUISDefined))
+		{	
+			mainstate = MainStates.TUTORIAL;
 		}else if(Settings_Back.DrawButton(GUISDefined))
 		{	
 			mainstate = MainStates.MENU;
@@ -252,7 +255,7 @@ public class GUIManager_Main : GUIManager
 		// distance is divided by 1000 to show kilometres, e.g. 2350 shows as "2.4KM".
 		GameOver_DistanceTX.DrawText(GUISDefined, "Your Distance was "+((LevelManager.Instance.distance)/1000).ToString("0.0")+"KM");
 		if(GameOver_toScore.DrawButton(GUISDefined))
-		mainstate = MainStates.MENU;
+		mainstate = MainStates.SCORE;
 	}
 	
 	void GSCORE()
@@ -291,7 +294,7 @@ public class GUIManager_Main : GUIManager
 			mainstate = MainStates.MENU;
 		}else	
 		if(Pause_More.DrawButton(GUISDefined))
-		{ }
+		{ ChartboostSDK.Chartboost.showMoreApps(ChartboostSDK.CBLocation.Default); }
 		else
 		if(Pause_Play.DrawButton(GUISDefined))
 		{LevelManager.Instance.Resume();}
