@@ -59,6 +59,8 @@ public static class Program
 				if (words[0] != "release") Engine.Press(key);
 				if (words[0] == "key") Engine.Frame();
 				if (words[0] != "press") Engine.Release(key);
+				// As with a click, the frame that lets go shows what the key led to.
+				if (words[0] == "key") Engine.Frame();
 				break;
 			case "touch":
 				if (arg == "none") Engine.Touch(null);
