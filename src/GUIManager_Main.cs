@@ -181,7 +181,7 @@ public class GUIManager_Main : GUIManager
 			// Escape pauses any game mode except SKID.
 			if(mainstate == MainStates.GAME && LevelManager.Instance.levelmode != LevelManager.LevelMode.SKID)
 			{
-				LevelManager.Instance.levelstate = LevelManager.LevelStates.PAUSE;
+				LevelManager.Instance.Pause();
 			}
 		}
 	}

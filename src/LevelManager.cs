@@ -71,7 +71,7 @@ public LevelManager.LevelMode levelmode;
 
 	private bool hasCreated;
 	private Player mplayer;
-	private List<GameElement> enemys_l;
+	private List<List<GameElement>> enemys_l;
 	private List<GameElement> coins;
 	private List<GameElement> sacks;
 	private List<GameElement> hearts;
@@ -117,7 +117,7 @@ public LevelManager.LevelMode levelmode;
 		turbotime=0;
 		instance = this;
 		position = new Vector3 (50, 0, 0);
-		enemys_l = new List<GameElement>();
+		enemys_l = new List<List<GameElement>>();
 		coins = new List<GameElement> ();
 		sacks = new List<GameElement>();
 		hearts = new List<GameElement> ();
@@ -155,7 +155,7 @@ public LevelManager.LevelMode levelmode;
 		// coins and 1 heart, all parked at x=50. The pools grow later when they need to.
 		for(index=0; index<enemys.Length; index++){
 
-			enemys_l.Add( (Instantiate(enemys[index], position, Quaternion.identity) as GameObject).GetComponent<GameElement>() );
+			enemys_l.Add( new List<GameElement> { (Instantiate(enemys[index], position, Quaternion.identity) as GameObject).GetComponent<GameElement>() } );
 		}
 		
 		for (index = 0; index < 2; index++) {
@@ -474,7 +474,7 @@ public LevelManager.LevelMode levelmode;
 				randomspawn = Random.Range(0, enemys.Length);
 			
 				
-				CreateElement(enemys[randomspawn], ref enemys_l, position, ref index_enemys);
+				CreateElement(randomspawn, ref enemys, ref enemys_l, position, ref index_enemys);
 				
 				i++;
 			}

@@ -70,9 +70,11 @@ public class Meter : MonoBehaviour {
 	}
 
 	void decreaseMeter() {
-		// The checks go from speed2 upward, so each call moves just one step down. speed1 is
-		// checked last so that the 2→1 step is not immediately followed by 1→0. A sprite that is
-		// none of speed0–speed7 never changes.
+		// The checks go from speed1 upward, so each call moves just one step down. A sprite that
+		// is none of speed0–speed7 never changes.
+		if(GameObject.Find ("Meter").GetComponent<SpriteRenderer>().sprite==speed1) {
+			GameObject.Find ("Meter").GetComponent<SpriteRenderer>().sprite=speed0;
+		}
 		if(GameObject.Find ("Meter").GetComponent<SpriteRenderer>().sprite==speed2) {
 			GameObject.Find ("Meter").GetComponent<SpriteRenderer>().sprite=speed1;
 		}
@@ -90,9 +92,6 @@ public class Meter : MonoBehaviour {
 		}
 		if(GameObject.Find ("Meter").GetComponent<SpriteRenderer>().sprite==speed7) {
 			GameObject.Find ("Meter").GetComponent<SpriteRenderer>().sprite=speed6;
-		}
-		if(GameObject.Find ("Meter").GetComponent<SpriteRenderer>().sprite==speed1) {
-			GameObject.Find ("Meter").GetComponent<SpriteRenderer>().sprite=speed0;
 		}
 		
 	}

@@ -167,6 +167,8 @@ public class RunTests : Game
 		Ride(0);
 		Do("key Escape");
 		Assert.Equal(LevelManager.LevelStates.PAUSE, Level.levelstate);
+		Assert.Equal(0, Time.timeScale);
+		Assert.DoesNotContain("sound Bike0(Clone)", Shown);
 		Do("click Pause_Play", "background", "frames 1");
 		Assert.Equal(LevelManager.LevelStates.PAUSE, Level.levelstate);
 		Assert.Equal(0, Time.timeScale);
@@ -188,8 +190,11 @@ public class RunTests : Game
 		Assert.Contains(Meter, new[] { "speed4", "speed5" });
 		Assert.Contains("sound MoreSpeed", Shown);
 		Assert.True(RoadController.roadspeed > speed);
-		Do("touch Ended", "frames 30");
+		Do("touch Ended");
+		// Back down one step at a time, speed1 included.
+		var steps = Enumerable.Range(0, 40).Select(_ => { Do("frames 1"); return Meter; }).ToArray();
 		Assert.Equal(LevelManager.LevelMode.NORMAL, Level.levelmode);
+		Assert.Contains("speed1", steps);
 		Assert.Equal("speed0", Meter);
 		Assert.DoesNotContain("sound MoreSpeed", Shown);
 	}
