@@ -134,16 +134,12 @@ public class InputManager : MonoBehaviour
 		return ison;
 	}
 	
-	/// <summary>
-	/// Returns the left-key state under the name "right"; GetLeftPressed likewise returns the
-	/// right-key state.
-	/// </summary>
-	public bool GetRightPressed()
+	public bool GetLeftPressed()
 	{
 		return (buttonLeftPressed || ALTbuttonLeftPressed);
 	}
 	
-	public bool GetLeftPressed()
+	public bool GetRightPressed()
 	{
 		return (buttonRightPressed || ALTbuttonRightPressed);
 	}

@@ -16,10 +16,9 @@ public class Player : MonoBehaviour
 	{
 		if(LevelManager.Instance.levelstate == LevelManager.LevelStates.GAME && LevelManager.Instance.levelmode != LevelManager.LevelMode.SKID)
 		{
-			// GetLeftPressed returns the right keys' state and GetRightPressed the left keys'.
 			float steer = InputManager.Instance.GetAccelerometer();
-			if(InputManager.Instance.GetLeftPressed()) steer += 1;
-			if(InputManager.Instance.GetRightPressed()) steer -= 1;
+			if(InputManager.Instance.GetRightPressed()) steer += 1;
+			if(InputManager.Instance.GetLeftPressed()) steer -= 1;
 			controller.Move(new Vector3(steer * speed * Time.deltaTime, 0, 0));
 			transform.position = new Vector3(Mathf.Clamp(transform.position.x, LevelManager.Instance.pointer_left, LevelManager.Instance.pointer_right), transform.position.y, transform.position.z);
 		}
