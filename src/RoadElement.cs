@@ -64,7 +64,7 @@ public class RoadElement : MonoBehaviour
 		
 		// Unlinks the leader's back reference so the leader stops driving this recycled element.
 		if(attached)
-		   attached.NullRecursive();	
+		   attached.NullAttacher();	
 		
 		attached = null;
 		attacher = null;
@@ -72,7 +72,7 @@ public class RoadElement : MonoBehaviour
 		mesh.enabled = false;
 	}
 	
-	public void NullRecursive()
+	public void NullAttacher()
 	{
 		attacher = null;
 	}
