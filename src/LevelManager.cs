@@ -386,14 +386,14 @@ public LevelManager.LevelMode levelmode;
 	}
 
 	float T_angularGrow;
-	float T_constGrow = 1.2f;
-	float T_primaryGrow = -0.225f;
+	float T_primaryTimer = 1.2f;
+	float T_constGrow = -0.225f;
 
 	private void CalculeTimer(){
 		T_angularGrow = Instance.coin_count/50f;
 		// The spawn interval shrinks as coins increase: 1.2 seconds at 0 coins, and 1.2 -
 		// 0.225*ln(2) ≈ 1.04 seconds at 50 coins. Turbo halves it and skid fixes it at 5 seconds.
-		spawntimer = T_constGrow + T_primaryGrow*Mathf.Log(1 + T_angularGrow, EulerNumber);
+		spawntimer = T_primaryTimer + T_constGrow*Mathf.Log(1 + T_angularGrow, EulerNumber);
 		if(Instance.levelmode == LevelManager.LevelMode.TURBO){
 			spawntimer = spawntimer *2/4;
 		}
