@@ -275,9 +275,9 @@ public class GUIManager_Main : GUIManager
 		Game_Score.DrawTexture(GUISDefined);
 		Game_TXScore.DrawText(GUISDefined, LevelManager.Instance.coin_count.ToString());
 		Game_Time.DrawTexture(GUISDefined);
-		Game_TXTime.DrawText(GUISDefined, LevelManager.Instance.checktime.ToString("0.00").ToString()+"S");
+		Game_TXTime.DrawText(GUISDefined, LevelManager.Instance.checktime.ToString("0.00")+"S");
 		// Format "0" rounds, so 2600 shows as "3KM" while playing.
-		Game_Distance.DrawText(GUISDefined, ((LevelManager.Instance.distance)/1000).ToString("0").ToString()+"KM");
+		Game_Distance.DrawText(GUISDefined, ((LevelManager.Instance.distance)/1000).ToString("0")+"KM");
 		if(Game_PauseButton.DrawButton(GUISDefined))
 		{LevelManager.Instance.Pause();}
 	}
